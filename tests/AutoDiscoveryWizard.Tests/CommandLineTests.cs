@@ -17,10 +17,10 @@ namespace AutoDiscoveryWizard.Tests
     {
         private static readonly string ProgramFolder = AppDomain.CurrentDomain.BaseDirectory;
 
-        private static string Run(string command, string arguments)
+        private static string Run(string command, string arguments, string folder)
         {
             ProcessStartInfo start = new ProcessStartInfo(command, arguments);
-            start.WorkingDirectory = ProgramFolder;
+            start.WorkingDirectory = folder;
             start.UseShellExecute = false;
             start.RedirectStandardOutput = true;
             // Kept off the runner's console: a user without the display's key sees Mono's
@@ -48,7 +48,7 @@ namespace AutoDiscoveryWizard.Tests
                 {
                     array.Start();
                 }
-                Assert.Contains("2 storage arrays discovered", Run("mono", "AutoDiscoveryWizard.exe noui"));
+                Assert.Contains("2 storage arrays discovered", Run("mono", "AutoDiscoveryWizard.exe noui", ProgramFolder));
                 Assert.Equal(new[] { "127.0.0.2", "127.0.0.4" }, File.ReadAllText(output).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).OrderBy(ip => ip));
             }
             finally
@@ -66,8 +66,20 @@ namespace AutoDiscoveryWizard.Tests
         public void NouiRefusesWithoutConfigurationOrAdministrator()
         {
             Ui.ResetDiscoveryState();
-            Assert.Contains("There is nothing to discover.", Run("mono", "AutoDiscoveryWizard.exe NOUI"));
-            Assert.Contains("You need to be an Administrator to run this application.", Run("runuser", "-u nobody -- mono AutoDiscoveryWizard.exe noui"));
+            Assert.Contains("There is nothing to discover.", Run("mono", "AutoDiscoveryWizard.exe NOUI", ProgramFolder));
+
+            // A copy where any user can read it, wherever the tests were built.
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(ProgramFolder, "AutoDiscoveryWizard.exe"), Path.Combine(folder, "AutoDiscoveryWizard.exe"));
+            try
+            {
+                Assert.Contains("You need to be an Administrator to run this application.", Run("runuser", "-u nobody -- mono AutoDiscoveryWizard.exe noui", folder));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
     }
 }
