@@ -28,6 +28,17 @@ namespace AutoDiscoveryWizard.Tests
             return path;
         }
 
+        /// <summary>
+        /// Shows the wizard, chooses to edit an existing file, and opens file with Next.
+        /// </summary>
+        private static void StartEdit(AutoDiscovery form, DialogAnswerer answers, string file)
+        {
+            form.Show();
+            Ui.Field<RadioButton>(Ui.Field<WelcomePage>(form, "m_CntrlMainFrm"), "rdoEditExisting").Checked = true;
+            answers.Files.Enqueue(file);
+            Ui.Click(form, "btnNext");
+        }
+
         [Fact]
         public void WizardOpensOnWelcomePageAndChoiceReachesDiscoveryData()
         {
@@ -173,10 +184,7 @@ namespace AutoDiscoveryWizard.Tests
                     using (AutoDiscovery form = new AutoDiscovery())
                     {
                         messages = answers.Messages;
-                        form.Show();
-                        Ui.Field<RadioButton>(Ui.Field<WelcomePage>(form, "m_CntrlMainFrm"), "rdoEditExisting").Checked = true;
-                        answers.Files.Enqueue(file);
-                        Ui.Click(form, "btnNext");
+                        StartEdit(form, answers, file);
                         EditExistingIPListPage page = Ui.Field<EditExistingIPListPage>(form, "m_CntrlEditExistIPList");
                         Assert.True(page.Visible);
                         CheckedListBox list = Ui.Field<CheckedListBox>(page, "chkLstIPAddress");
@@ -223,10 +231,7 @@ namespace AutoDiscoveryWizard.Tests
                     using (AutoDiscovery form = new AutoDiscovery())
                     {
                         messages = answers.Messages;
-                        form.Show();
-                        Ui.Field<RadioButton>(Ui.Field<WelcomePage>(form, "m_CntrlMainFrm"), "rdoEditExisting").Checked = true;
-                        answers.Files.Enqueue(empty);
-                        Ui.Click(form, "btnNext");
+                        StartEdit(form, answers, empty);
                         Assert.True(Ui.Field<WelcomePage>(form, "m_CntrlMainFrm").Visible);
                         answers.Files.Enqueue(unchanged);
                         Ui.Click(form, "btnNext");
