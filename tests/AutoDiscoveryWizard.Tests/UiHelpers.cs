@@ -37,6 +37,8 @@ namespace AutoDiscoveryWizard.Tests
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
+            // A wizard stuck in a dialog must not keep the runner from ending.
+            thread.IsBackground = true;
             thread.Start();
             Assert.True(thread.Join(TimeSpan.FromSeconds(60)), "the wizard did not finish in time");
             if (failure != null)
