@@ -1,6 +1,7 @@
 /*
  * The base of every wizard page. The wizard shows one page at a time in its panel, and asks the
- * current page's doNext whether it may move on.
+ * current page's doNext whether it may move on. Every page fills that panel, so a page stays
+ * whole when the form scales the panel with its font.
  */
 using System.Windows.Forms;
 
@@ -8,6 +9,14 @@ namespace AutoDiscoveryWizard
 {
     public class WizardPage : UserControl
     {
+        /// <summary>
+        /// The designer code's Size is the panel's unscaled size; filling the panel replaces it.
+        /// </summary>
+        public WizardPage()
+        {
+            this.Dock = DockStyle.Fill;
+        }
+
         public void ShowPage()
         {
             this.Visible = true;

@@ -80,6 +80,7 @@ namespace AutoDiscoveryWizard.Tests
                         form.Show();
                         Ui.Click(form, "btnNext");
                         EditIPListPage list = Ui.Field<EditIPListPage>(form, "m_CntrlEditIPList");
+                        Assert.True(list.ClientRectangle.Contains(Ui.Field<Button>(list, "m_Remove").Bounds));
                         Ui.Field<TextBox>(list, "m_txtIPAddressFrm").Text = "127.0.0.1";
                         Ui.Field<TextBox>(list, "m_txtIPAddressTo").Text = "127.0.0.5";
                         Ui.Click(list, "Add");
@@ -187,6 +188,8 @@ namespace AutoDiscoveryWizard.Tests
                         StartEdit(form, answers, file);
                         EditExistingIPListPage page = Ui.Field<EditExistingIPListPage>(form, "m_CntrlEditExistIPList");
                         Assert.True(page.Visible);
+                        Assert.True(page.ClientRectangle.Contains(Ui.Field<Button>(page, "btnUpdate").Bounds));
+                        Assert.True(page.ClientRectangle.Contains(Ui.Field<Button>(page, "btnDeleteAll").Bounds));
                         CheckedListBox list = Ui.Field<CheckedListBox>(page, "chkLstIPAddress");
                         Assert.Equal(3, list.Items.Count);
 
