@@ -1,6 +1,6 @@
 /*
  * Test helpers: run a piece of the wizard on a thread of its own with a message loop, reach the
- * form's private controls, and answer the message boxes and file dialogs that it opens.
+ * form's private controls, and answer the message boxes and dialogs that it opens.
  */
 using System;
 using System.Collections.Generic;
@@ -60,11 +60,21 @@ namespace AutoDiscoveryWizard.Tests
             return (T)type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
+        /// <summary>
+        /// Clicks a button, or a link label's link, and lets the wizard handle it.
+        /// </summary>
         public static void Click(object owner, string button)
         {
-            Button control = Field<Button>(owner, button);
+            Control control = Field<Control>(owner, button);
             Assert.True(control.Enabled, button + " is disabled");
-            control.PerformClick();
+            if (control is LinkLabel link)
+            {
+                typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+            }
+            else
+            {
+                ((Button)control).PerformClick();
+            }
             Application.DoEvents();
         }
 
@@ -95,7 +105,8 @@ namespace AutoDiscoveryWizard.Tests
 
     /// <summary>
     /// While it lives, answers every message box of its thread with MessageBoxAnswer, recording
-    /// the text, and every file dialog with the next of Files.
+    /// the text, every file dialog with the next of Files, and the About dialog with OK, recording
+    /// what it shows.
     /// </summary>
     internal sealed class DialogAnswerer : IDisposable
     {
@@ -131,6 +142,11 @@ namespace AutoDiscoveryWizard.Tests
                     FileDialog dialog = Ui.Field<FileDialog>(form, "owner");
                     Ui.Field<ComboBox>(dialog, "fileNameComboBox").Text = Files.Dequeue();
                     Ui.Field<Button>(dialog, "openSaveButton").PerformClick();
+                }
+                else if (form is AboutDialog)
+                {
+                    Messages.Add(Ui.Field<Label>(form, "lblProduct").Text);
+                    Ui.Field<Button>(form, "btnOK").PerformClick();
                 }
             }
         }

@@ -1,7 +1,7 @@
 /*
  * The wizard's jobs, run through the form as a user runs them: the start on the welcome page, a
- * new discovery against stand-in arrays on loopback, the checks of the address list page, and
- * the editing of an existing IP listing file.
+ * new discovery against stand-in arrays on loopback, the checks of the address list page, the
+ * editing of an existing IP listing file, and Exit, About and Help.
  */
 using System;
 using System.Collections.Generic;
@@ -59,6 +59,81 @@ namespace AutoDiscoveryWizard.Tests
                     Assert.Equal(1, DiscoveryData.GetInstance().welcomePageSelection);
                 }
             });
+        }
+
+        [Fact]
+        public void ExitAsksFirstAndEndsTheWizardOnYes()
+        {
+            Ui.ResetDiscoveryState();
+            Ui.Run(() =>
+            {
+                using (DialogAnswerer answers = new DialogAnswerer())
+                using (AutoDiscovery form = new AutoDiscovery())
+                {
+                    form.Show();
+                    answers.MessageBoxAnswer = DialogResult.No;
+                    Ui.Click(form, "btnExit");
+                    Assert.Equal(new[] { "Are you sure you want to exit?" }, answers.Messages);
+                    Assert.True(form.Visible);
+
+                    // The loop returns only when Exit ends the wizard. The click is not followed
+                    // by Ui.Click's DoEvents, which would take the loop's quit message.
+                    answers.MessageBoxAnswer = DialogResult.Yes;
+                    form.BeginInvoke((Action)Ui.Field<Button>(form, "btnExit").PerformClick);
+                    Application.Run(form);
+                    Assert.Equal(2, answers.Messages.Count);
+                }
+            });
+        }
+
+        [Fact]
+        public void AboutShowsProductAndVersion()
+        {
+            Ui.ResetDiscoveryState();
+            Ui.Run(() =>
+            {
+                using (DialogAnswerer answers = new DialogAnswerer())
+                using (AutoDiscovery form = new AutoDiscovery())
+                {
+                    form.Show();
+                    Ui.Click(form, "linkAbout");
+                    Assert.Equal(new[] { "TelvoLio\nVersion 1.0.0" }, answers.Messages);
+                    Assert.True(form.Visible);
+                }
+            });
+        }
+
+        [Fact]
+        public void HelpOpensTheHelpFileInTheViewer()
+        {
+            Ui.ResetDiscoveryState();
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            string viewer = Path.Combine(folder, "viewer");
+            string argument = Path.Combine(folder, "argument");
+            string oldViewer = Environment.GetEnvironmentVariable("MONO_HELP_VIEWER");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(viewer, "#!/bin/sh\necho \"$1\" > \"" + argument + "\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + viewer).WaitForExit();
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+            try
+            {
+                Ui.Run(() =>
+                {
+                    using (AutoDiscovery form = new AutoDiscovery())
+                    {
+                        form.Show();
+                        Ui.Click(form, "linkHelp");
+                        Ui.WaitUntil(() => File.Exists(argument) && File.ReadAllText(argument).EndsWith("\n"));
+                    }
+                });
+                Assert.Equal("TelvoLio.chm\n", File.ReadAllText(argument));
+                Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TelvoLio.chm")));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", oldViewer);
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]
