@@ -171,9 +171,9 @@ namespace AutoDiscoveryWizard
         /// Takes Object[] so that both MDArray[] and IPAddress[] can be passed, through array
         /// covariance. It repeats until SaveIPsToFile returns true. Each failure shows a message
         /// and a .cfg save dialog, and the chosen file becomes the new target. Cancel leaves
-        /// without saving anything.
+        /// without saving anything and returns false.
         /// </summary>
-        private void saveIpList(Object[] ipaddress, String filename)
+        private bool saveIpList(Object[] ipaddress, String filename)
         {
             while (!MDAutoDiscovery.DiscoveryUtils.SaveIPsToFile(ipaddress, filename))
             {
@@ -187,9 +187,10 @@ namespace AutoDiscoveryWizard
                 }
                 else
                 {
-                    break;
+                    return false;
                 }
             }
+            return true;
         }
         #endregion
         # region CLICK EVENT HANDLER
@@ -320,7 +321,8 @@ namespace AutoDiscoveryWizard
         /// Expands the saved ranges into single addresses and subscribes DiscHandler. It disables
         /// Next, Back and the final button, leaving only Exit usable. The total is stored before
         /// any address is queued, so callbacks that arrive during queuing compare against the right
-        /// count. A failure to queue an address is only logged.
+        /// count. An address that fails to be queued never reports, so it is logged and counted
+        /// here.
         /// </summary>
         private void Discover()
         {
@@ -346,7 +348,7 @@ namespace AutoDiscoveryWizard
                     else
                     {
                         Logger.getInstance().logMessage(Logger.WARNING, "Failed to queue task  " + ipAddress);
-
+                        DiscHandler(null);
                     }
                 }
             }
@@ -394,18 +396,19 @@ namespace AutoDiscoveryWizard
 
         /// <summary>
         /// Writes the edited addresses back to the same file that was opened. If that write fails,
-        /// saveIpList asks for another file.
+        /// saveIpList asks for another file. Returns false when nothing was written.
         /// </summary>
-        private void SaveIPAddressInEditMode()
+        private bool SaveIPAddressInEditMode()
         {
             IPAddress[] ipAddressList = m_CntrlEditExistIPList.getEditedIPRangeArray();
-            saveIpList(ipAddressList, m_CntrlEditExistIPList.InputFile);
+            return saveIpList(ipAddressList, m_CntrlEditExistIPList.InputFile);
         }
  
         /// <summary>
         /// In new mode, it saves the discovery configuration, then starts discovery. disStarted is
         /// set only if Discover returns without throwing. In edit mode, it writes the file only
-        /// when the page reports changes, then exits in either case.
+        /// when the page reports changes, then exits, unless the write was cancelled: then the
+        /// wizard stays on the edit page with its edits.
         /// </summary>
         private void btnFinish_Click(object sender, EventArgs e)
         {
@@ -421,7 +424,10 @@ namespace AutoDiscoveryWizard
                 {
                     if (m_CntrlEditExistIPList.isModified() == true)
                     {
-                        SaveIPAddressInEditMode();
+                        if (!SaveIPAddressInEditMode())
+                        {
+                            return;
+                        }
                         MessageBox.Show("IP Listing file is updated with your changes.", DiscoveryUtils.MESSAGE_TITLE);
                         Logger.getInstance().logMessage(Logger.INFORMATIONAL, "Exiting application");
                         Logger.getInstance().closeLogFile(); Application.Exit();
@@ -470,9 +476,8 @@ namespace AutoDiscoveryWizard
         {
             try
             {
-                // A new, never-shown form is passed as the owner of the help window.
-                Form frm = new Form();
-                Help.ShowHelp(frm, "TelvoLio.chm");
+                // The wizard is the owner of the help window.
+                Help.ShowHelp(this, "TelvoLio.chm");
             }
             catch (Exception ex)
             {

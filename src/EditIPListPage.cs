@@ -756,9 +756,9 @@ namespace AutoDiscoveryWizard
         }
 
         /// <summary>
-        /// Enter in the From box triggers an add in range mode. It refreshes the error icon through
-        /// m_txtIPAddressTo_Leave and then calls Add_Click, which rejects a missing or invalid To
-        /// value with a message.
+        /// Enter in the From box triggers an add in range mode. It refreshes the error icon and
+        /// fills To through m_txtIPAddressFrm_Leave and then calls Add_Click, which rejects a
+        /// missing or invalid To value with a message.
         /// </summary>
         private void m_txtIPAddressFrm_KeyDown(object sender, KeyEventArgs e)
         {
@@ -768,7 +768,7 @@ namespace AutoDiscoveryWizard
                 strIPAddress = this.m_txtIPAddressFrm.Text.Replace(" ", "");
                 if (strIPAddress.Trim() != string.Empty)
                 {
-                    m_txtIPAddressTo_Leave(sender, null);
+                    m_txtIPAddressFrm_Leave(sender, null);
                     Add_Click(null, null);
                 }
             }

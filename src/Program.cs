@@ -146,17 +146,17 @@ namespace AutoDiscoveryWizard
             catch (System.InvalidOperationException ex)
             {
                 // This catch handles InvalidOperationException, for example when releasing a mutex
-                // this thread does not own. If the release here also fails, the original message
-                // is shown instead.
+                // this thread does not own. The mutex is released if this thread still owns it,
+                // and the original message is shown either way.
                 try
                 {
                     m_Mutex.ReleaseMutex();
                 }
                 catch
                 {
-                    MessageBox.Show(ex.Message, DiscoveryUtils.MESSAGE_TITLE);
-                    Application.Exit();
                 }
+                MessageBox.Show(ex.Message, DiscoveryUtils.MESSAGE_TITLE);
+                Application.Exit();
             }
             catch (Exception ex)
             {

@@ -105,7 +105,7 @@ namespace AutoDiscoveryWizard.Tests
 
     /// <summary>
     /// While it lives, answers every message box of its thread with MessageBoxAnswer, recording
-    /// the text, every file dialog with the next of Files, and the About dialog with OK, recording
+    /// the text, every file dialog with the next of Files (null cancels it), and the About dialog with OK, recording
     /// what it shows.
     /// </summary>
     internal sealed class DialogAnswerer : IDisposable
@@ -140,7 +140,13 @@ namespace AutoDiscoveryWizard.Tests
                 else if (type == "DialogForm")
                 {
                     FileDialog dialog = Ui.Field<FileDialog>(form, "owner");
-                    Ui.Field<ComboBox>(dialog, "fileNameComboBox").Text = Files.Dequeue();
+                    string file = Files.Dequeue();
+                    if (file == null)
+                    {
+                        Ui.Field<Button>(dialog, "cancelButton").PerformClick();
+                        continue;
+                    }
+                    Ui.Field<ComboBox>(dialog, "fileNameComboBox").Text = file;
                     Ui.Field<Button>(dialog, "openSaveButton").PerformClick();
                 }
                 else if (form is AboutDialog)

@@ -282,14 +282,26 @@ namespace AutoDiscoveryWizard.Tests
                         list.SetItemChecked(list.Items.IndexOf(IPAddress.Parse("fe80::1")), true);
                         list.SelectedIndex = list.Items.IndexOf(IPAddress.Parse("127.0.0.7"));
                         Ui.Click(page, "btnDeleteAll");
+
+                        // A folder in the file's place fails the write; cancelling the offered
+                        // replacement file keeps the wizard and its edits.
+                        File.Delete(file);
+                        Directory.CreateDirectory(file);
+                        answers.Files.Enqueue(null);
+                        Ui.Click(form, "btnFinish");
+                        Directory.Delete(file);
                         Ui.Click(form, "btnFinish");
                     }
                 });
-                Assert.Equal(new[] { "Invalid IP Address", "IP Address already exists", "IP Listing file is updated with your changes." }, messages);
+                Assert.Equal(new[] { "Invalid IP Address", "IP Address already exists", "The file " + file + "\nis either not present or is \"Read-only\" or is being used by another process. Specify another file.", "IP Listing file is updated with your changes." }, messages);
                 Assert.Equal("127.0.0.7;", File.ReadAllText(file));
             }
             finally
             {
+                if (Directory.Exists(file))
+                {
+                    Directory.Delete(file);
+                }
                 File.Delete(file);
             }
         }
