@@ -89,7 +89,6 @@ namespace AutoDiscoveryWizard
             nCurrentPage = 0;
             showPage(nCurrentPage, -1);
             DiscoveryUtils.LoadDiscoveryConfig();
-            object ipAddressRanges = DiscoveryData.GetInstance().IPAddressnRanges;
             // The saved discovery configuration is loaded first, so these pages can fill
             // themselves from it.
             m_CntrlEditIPList.LoadFromConfig();

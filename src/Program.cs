@@ -64,8 +64,7 @@ namespace AutoDiscoveryWizard
         {
             if (m_Mutex.WaitOne(TimeSpan.Zero, false))
             {
-                String dummyString = "DummyString";
-                isDllValid(dummyString);
+                isDllValid("DummyString");
                 if (appType == WIZARD)
                 {
                     Application.EnableVisualStyles();
