@@ -551,9 +551,9 @@ namespace AutoDiscoveryWizard
                         // IPAddressRange goes to From/To, IPAddress to the single box.
                         if (selectedObject is IPAddressRange)
                         {
-                            IPAddress ip = ((IPAddressRange)selectedObject).IPAddressFrom;
-                            IPAddress ip1 = ((IPAddressRange)selectedObject).IPAddressTo;
-                            if (ip.AddressFamily == AddressFamily.InterNetworkV6)
+                            IPAddress ipFrom = ((IPAddressRange)selectedObject).IPAddressFrom;
+                            IPAddress ipTo = ((IPAddressRange)selectedObject).IPAddressTo;
+                            if (ipFrom.AddressFamily == AddressFamily.InterNetworkV6)
                             {
                                 // The family radio is set before any text is written, because a
                                 // change of family raises clearIpAdrress, which would otherwise
@@ -561,14 +561,14 @@ namespace AutoDiscoveryWizard
                                 rdoIPV6.Checked = true;                                
                                 // IPv6 ends are shown through IPUtils.getMEFAddress, while IPv4
                                 // ends below use plain ToString.
-                                m_txtIPAddressFrm.Text = IPUtils.getMEFAddress(ip.ToString());
-                                m_txtIPAddressTo.Text = IPUtils.getMEFAddress(ip1.ToString());
+                                m_txtIPAddressFrm.Text = IPUtils.getMEFAddress(ipFrom.ToString());
+                                m_txtIPAddressTo.Text = IPUtils.getMEFAddress(ipTo.ToString());
                             }
                             else
                             {
                                 rdoIPV4.Checked = true;
-                                m_txtIPAddressFrm.Text = ip.ToString();
-                                m_txtIPAddressTo.Text = ip1.ToString();
+                                m_txtIPAddressFrm.Text = ipFrom.ToString();
+                                m_txtIPAddressTo.Text = ipTo.ToString();
                             }                           
                             DisableIPRangeCntrl(false);
                             // Switching to range mode after the text is in place is safe:
